@@ -2,8 +2,8 @@
  * Holds a file chunk record (name, length, offset and bytes) and turns lists of these records into
  * XML and back. ToXml builds a Root element with one Item per record, and each Item has Name,
  * Length, Offset and Data children that carry the values as text. ToList reads each child of the
- * first Root back into a record. Data travels as ASCII text in both directions, and an empty Data
- * element stands for a null array.
+ * first Root back into a record. Data travels as Latin-1 text in both directions, one character a
+ * byte, and an empty Data element stands for a null array.
  */
 using System;
 using System.Collections.Generic;
@@ -71,7 +71,7 @@ namespace Calvinia.Contracts.DataProvider
                 // A null Data still gets an empty Data element, so ToList always finds the child
                 // and reads it back as null.
                 if(i.Data != null)
-                    xe5.InnerText = Encoding.ASCII.GetString(i.Data);
+                    xe5.InnerText = Encoding.Latin1.GetString(i.Data);
                 xe1.AppendChild(xe5);
                 xdoc.DocumentElement.AppendChild(xe1);
             }
@@ -105,7 +105,7 @@ namespace Calvinia.Contracts.DataProvider
                     // Empty text leaves Data null, which matches what ToXml writes for a null
                     // array.
                     if (xn["Data"].InnerText != "")
-                        fileinfo.Data = Encoding.ASCII.GetBytes(xn["Data"].InnerText);
+                        fileinfo.Data = Encoding.Latin1.GetBytes(xn["Data"].InnerText);
 
                     dataSet.Add(fileinfo);
                 }

@@ -31,7 +31,7 @@ namespace Calvinia.Example
             }
             foreach (CalviniaFileInfo i in CalviniaFileConvert.ToList(Console.In.ReadToEnd()))
             {
-                string data = i.Data == null ? "null" : Encoding.ASCII.GetString(i.Data);
+                string data = i.Data == null ? "null" : Encoding.Latin1.GetString(i.Data);
                 Console.WriteLine(i.Name + "\t" + i.Length + "\t" + i.Offset + "\t" + data);
             }
         }

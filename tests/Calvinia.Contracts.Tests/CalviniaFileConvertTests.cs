@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
 using Calvinia.Contracts.DataProvider;
 using Xunit;
 
@@ -12,10 +11,10 @@ namespace Calvinia.Contracts.Tests
         public void ToXml_WritesOneItemPerRecord()
         {
             List<CalviniaFileInfo> list = new List<CalviniaFileInfo>();
-            list.Add(new CalviniaFileInfo { Name = "a.txt", Length = 2, Offset = 0, Data = Encoding.ASCII.GetBytes("hi") });
+            list.Add(new CalviniaFileInfo { Name = "a.txt", Length = 2, Offset = 0, Data = new byte[] { 0x68, 0xE9 } });
             list.Add(new CalviniaFileInfo { Name = "b", Length = 5, Offset = 3 });
             Assert.Equal(
-                "<Root><Item><Name>a.txt</Name><Length>2</Length><Offset>0</Offset><Data>hi</Data></Item>"
+                "<Root><Item><Name>a.txt</Name><Length>2</Length><Offset>0</Offset><Data>h\u00E9</Data></Item>"
                 + "<Item><Name>b</Name><Length>5</Length><Offset>3</Offset><Data /></Item></Root>",
                 CalviniaFileConvert.ToXml(list));
         }
@@ -24,13 +23,13 @@ namespace Calvinia.Contracts.Tests
         public void ToList_ReadsEachItem()
         {
             List<CalviniaFileInfo> list = CalviniaFileConvert.ToList(
-                "<Root><Item><Name>a.txt</Name><Length>2</Length><Offset>7</Offset><Data>hi</Data></Item>"
+                "<Root><Item><Name>a.txt</Name><Length>2</Length><Offset>7</Offset><Data>h\u00E9</Data></Item>"
                 + "<Item><Name>b</Name><Length>5</Length><Offset>3</Offset><Data /></Item></Root>");
             Assert.Equal(2, list.Count);
             Assert.Equal("a.txt", list[0].Name);
             Assert.Equal(2, list[0].Length);
             Assert.Equal(7, list[0].Offset);
-            Assert.Equal("hi", Encoding.ASCII.GetString(list[0].Data));
+            Assert.Equal(new byte[] { 0x68, 0xE9 }, list[0].Data);
             Assert.Equal("b", list[1].Name);
             Assert.Null(list[1].Data);
         }
