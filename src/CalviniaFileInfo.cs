@@ -57,23 +57,23 @@ namespace Calvinia.Contracts.DataProvider
             xdoc.LoadXml("<Root></Root>");
             foreach (CalviniaFileInfo i in List)
             {
-                XmlElement xe1 = xdoc.CreateElement("Item");
-                XmlElement xe2 = xdoc.CreateElement("Name");
-                xe2.InnerText = i.Name;
-                xe1.AppendChild(xe2);
-                XmlElement xe3 = xdoc.CreateElement("Length");
-                xe3.InnerText = i.Length.ToString();
-                xe1.AppendChild(xe3);
-                XmlElement xe4 = xdoc.CreateElement("Offset");
-                xe4.InnerText = i.Offset.ToString();
-                xe1.AppendChild(xe4);
-                XmlElement xe5 = xdoc.CreateElement("Data");
+                XmlElement item = xdoc.CreateElement("Item");
+                XmlElement name = xdoc.CreateElement("Name");
+                name.InnerText = i.Name;
+                item.AppendChild(name);
+                XmlElement length = xdoc.CreateElement("Length");
+                length.InnerText = i.Length.ToString();
+                item.AppendChild(length);
+                XmlElement offset = xdoc.CreateElement("Offset");
+                offset.InnerText = i.Offset.ToString();
+                item.AppendChild(offset);
+                XmlElement data = xdoc.CreateElement("Data");
                 // A null Data still gets an empty Data element, so ToList always finds the child
                 // and reads it back as null.
                 if(i.Data != null)
-                    xe5.InnerText = Encoding.Latin1.GetString(i.Data);
-                xe1.AppendChild(xe5);
-                xdoc.DocumentElement.AppendChild(xe1);
+                    data.InnerText = Encoding.Latin1.GetString(i.Data);
+                item.AppendChild(data);
+                xdoc.DocumentElement.AppendChild(item);
             }
             // InnerXml returns the markup with no XML declaration, such as
             // <Root><Item><Name>a</Name>...</Item></Root>.
