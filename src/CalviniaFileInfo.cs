@@ -90,13 +90,13 @@ namespace Calvinia.Contracts.DataProvider
                 // Null or empty input gives an empty list instead of a parse error.
                 if (XmlStr == "" || XmlStr == null)
                     return dataSet;
-                XmlDocument d1 = new XmlDocument();
+                XmlDocument xdoc = new XmlDocument();
                 // With no resolver set, external entities and DTDs are not fetched while loading.
-                d1.XmlResolver = null;
-                d1.LoadXml(XmlStr);
+                xdoc.XmlResolver = null;
+                xdoc.LoadXml(XmlStr);
                 // Every child node of the first Root counts as a record. If a child lacks Name,
                 // Length, Offset or Data, the indexer returns null and the read throws.
-                foreach (XmlNode xn in d1.GetElementsByTagName("Root").Item(0).ChildNodes)
+                foreach (XmlNode xn in xdoc.GetElementsByTagName("Root").Item(0).ChildNodes)
                 {
                     CalviniaFileInfo fileinfo = new CalviniaFileInfo();
                     fileinfo.Name = htmlspecialchars(xn["Name"].InnerText);
