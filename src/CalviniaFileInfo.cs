@@ -99,7 +99,7 @@ namespace Calvinia.Contracts.DataProvider
                 foreach (XmlNode xn in xdoc.GetElementsByTagName("Root").Item(0).ChildNodes)
                 {
                     CalviniaFileInfo fileinfo = new CalviniaFileInfo();
-                    fileinfo.Name = htmlspecialchars(xn["Name"].InnerText);
+                    fileinfo.Name = UnescapeAngleBrackets(xn["Name"].InnerText);
                     fileinfo.Length = long.Parse(xn["Length"].InnerText);
                     fileinfo.Offset = long.Parse(xn["Offset"].InnerText);
                     // Empty text leaves Data null, which matches what ToXml writes for a null
@@ -121,11 +121,11 @@ namespace Calvinia.Contracts.DataProvider
         /// "&amp;lt;" and "&amp;gt;" left in the text. For example, a name read as "a&amp;lt;b"
         /// becomes "a&lt;b".
         /// </summary>
-        private static string htmlspecialchars(string string_)
+        private static string UnescapeAngleBrackets(string text)
         {
-            string_ = string_.Replace("&lt;", "<");
-            string_ = string_.Replace("&gt;", ">");
-            return string_;
+            text = text.Replace("&lt;", "<");
+            text = text.Replace("&gt;", ">");
+            return text;
         }
     }
 }
